@@ -5,7 +5,7 @@ using UnityEngine;
 /// Loads the clips once onto one object that outlives scene loads, with one source for the music and
 /// one for the sounds; an unknown name plays nothing.
 /// </summary>
-public class AudioManager
+public static class AudioManager
 {
 	private static Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
 	private static AudioSource music;
