@@ -96,7 +96,7 @@ public static class Program
 			exSpriteFont font = go.GetComponent<exSpriteFont>();
 			exSpriteAnimation animation = go.GetComponent<exSpriteAnimation>();
 			ScreenFade fade = go.GetComponent<ScreenFade>();
-			if(sprite != null && !sprite.enabled && go.transform.Cast<Transform>().Count() == 0)
+			if(sprite != null && !sprite.enabled && !go.transform.Cast<Transform>().Any())
 			{
 				hidden++;
 				continue;

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach(GameObject go in All().ToList()) go.destroyed = true;
+			foreach(GameObject go in All()) go.destroyed = true;
 			roots.Clear(); doomed.Clear(); timers.Clear(); touching.Clear();
 			sceneNames.Clear(); sceneBuilders.Clear(); Resources.assets.Clear();
 			levelToLoad = null; quit = false;
@@ -73,7 +73,8 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Time.timeScale / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
 			Time.time += Time.deltaTime;
-			foreach(Behaviour b in Behaviours())
+			List<Behaviour> behaviours = Behaviours();
+			foreach(Behaviour b in behaviours)
 			{
 				if(!b.started && b.isLive)
 				{
@@ -81,7 +82,7 @@ namespace UnityEngine
 					Call(b, "Start");
 				}
 			}
-			foreach(Behaviour b in Behaviours()) if(b.started && b.isLive) Call(b, "Update");
+			foreach(Behaviour b in behaviours) if(b.started && b.isLive) Call(b, "Update");
 			foreach(Timer t in timers.ToList())
 			{
 				if(t.at > Time.time || !timers.Remove(t) || !t.owner) continue;
