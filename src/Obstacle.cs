@@ -32,7 +32,7 @@ public class Obstacle : ExGameObject
 		// it sets the radius.
 		sphereCollider = collider as SphereCollider;
 		effectContainer = GameObject.Find("/Game/GamePlay/Effect").transform;
-		GameObject original = Resources.Load("Prefabs/DamageEffect2") as GameObject;
+		GameObject original = Resources.Load("Prefabs/DamageEffect1") as GameObject;
 		effect1 = ((GameObject)UnityEngine.Object.Instantiate(original)).AddComponent<ExGameObject>();
 		effect1._transform.parent = effectContainer;
 		effect1._sprite.enabled = false;

@@ -65,7 +65,7 @@ public class SplashScreensScript : MonoBehaviour
 	public virtual void Start()
 	{
 		AdManager.Init();
-		currentLogo = splashLogo2;
+		currentLogo = splashLogo;
 		if (startAutomatically)
 		{
 			status = FadeStatus.FadeIn;
@@ -111,7 +111,8 @@ public class SplashScreensScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Moving to FadeWaiting or back to FadeIn happens in OnGUI. Paused waits for StartSplash.
+		// Moving to FadeWaiting happens in OnGUI. Paused waits for StartSplash, which WaitInterval
+		// calls after the pause between the two logos.
 		FadeStatus fadeStatus = status;
 		if (fadeStatus == FadeStatus.FadeIn)
 		{
@@ -182,7 +183,7 @@ public class SplashScreensScript : MonoBehaviour
 				{
 					currentLogo = splashLogo2;
 					StartCoroutine_Auto(WaitInterval(1f));
-					status = FadeStatus.FadeIn;
+					status = FadeStatus.Paused;
 					alpha = 0f;
 				}
 			}
@@ -192,6 +193,7 @@ public class SplashScreensScript : MonoBehaviour
 	public virtual IEnumerator WaitInterval(float a)
 	{
 		yield return new WaitForSeconds(a);
+		StartSplash();
 	}
 
 	public virtual void OnLevelWasLoaded(int lvlIdx)

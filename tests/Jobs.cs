@@ -11,10 +11,10 @@ public class Jobs
 	private static bool SplashKept() { return Engine.All().Any(go => go.GetComponent<SplashScreensScript>()); }
 
 	[Fact]
-	public void SplashFadesInLoadsMainThenFadesOutAndGoes()
+	public void SplashShowsBothLogosLoadsMainThenFadesOutAndGoes()
 	{
 		Open("Splash", "");
-		Do("wait 1.9");
+		Do("wait 7.2");
 		Assert.False(Shown("/Main"));
 		Do("wait 0.2");
 		Assert.True(Shown("/Main/BtnPlay"));
