@@ -12,14 +12,14 @@ public class GameControl : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		print("down:"+(myGameObject.name));
+		print("down:"+myGameObject.name);
 		// LeftControl sets 1 and RightControl sets -1; any other object name leaves the direction
 		// unchanged.
-		if((myGameObject.name) == "LeftControl")
+		if(myGameObject.name == "LeftControl")
 		{
 			PlayerController.MoveDirection = 1;
 		}
-		else if((myGameObject.name) == "RightControl")
+		else if(myGameObject.name == "RightControl")
 		{
 			PlayerController.MoveDirection = -1;
 		}
@@ -27,14 +27,14 @@ public class GameControl : MonoBehaviour
 	
 	public virtual void OnMouseEnter()
 	{
-		print("Enter:"+(myGameObject.name));
+		print("Enter:"+myGameObject.name);
 		// Setting direction on enter as well as down lets a finger slide from one control onto the
 		// other without lifting.
-		if((myGameObject.name) == "LeftControl")
+		if(myGameObject.name == "LeftControl")
 		{
 			PlayerController.MoveDirection = 1;
 		}
-		else if((myGameObject.name) == "RightControl")
+		else if(myGameObject.name == "RightControl")
 		{
 			PlayerController.MoveDirection = -1;
 		}
@@ -42,7 +42,7 @@ public class GameControl : MonoBehaviour
 	
 	public virtual void OnMouseExit()
 	{
-		print("Exit:"+(myGameObject.name));
+		print("Exit:"+myGameObject.name);
 		// Leaving either control stops movement, so a drag off the control area does not keep the
 		// penguin walking.
 		PlayerController.MoveDirection = 0;
@@ -50,7 +50,7 @@ public class GameControl : MonoBehaviour
 	
 	public virtual void OnMouseUp()
 	{
-		print("up:"+(myGameObject.name));
+		print("up:"+myGameObject.name);
 		PlayerController.MoveDirection = 0;
 	}
 }

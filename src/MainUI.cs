@@ -80,7 +80,7 @@ public class MainUI : MonoBehaviour
 		fontHighScore = GameObject.Find("/Game/UIMenuResult/FontHighscore").GetComponent<exSpriteFont>();
 		
 		// Missing preference defaults to 1, so sound starts on for a first launch.
-		GloVar.isSoundOn = PlayerPrefs.GetInt("Sound", 1) == 1 ? true : false;
+		GloVar.isSoundOn = PlayerPrefs.GetInt("Sound", 1) == 1;
 		if(!GloVar.isSoundLoad)
 		{
 			GloVar.isSoundLoad = true;
@@ -220,7 +220,7 @@ public class MainUI : MonoBehaviour
 		
 		// The clicked button's name decides the direction of the toggle: pressing an "on" button
 		// turns sound off, and any other button turns it on.
-		if((btn.name) == "BtnSoundOn")
+		if(btn.name == "BtnSoundOn")
 		{
 			GloVar.isSoundOn = false;
 			PlayerPrefs.SetInt("Sound", 0);
@@ -360,7 +360,7 @@ public class MainUI : MonoBehaviour
 		}
 		
 		fontScore.text = ""+Mathf.Floor(GloVar.currentScore);
-		fontHighScore.text = ""+Mathf.Floor((float)GloVar.highScore);
+		fontHighScore.text = ""+Mathf.Floor(GloVar.highScore);
 		UpdateGameCenterHighscore();
 	}
 	

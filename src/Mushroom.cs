@@ -46,7 +46,7 @@ public class Mushroom : ExGameObject
 			return;
 		}
 
-		_transform.Translate(Utils.Angle2Vector((_rotation + 90f), (speed * Time.deltaTime)), Space.World);
+		_transform.Translate(Utils.Angle2Vector(_rotation + 90f, speed * Time.deltaTime), Space.World);
 		if (!(_position.magnitude >= 130f))
 		{
 			_active = false;

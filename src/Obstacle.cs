@@ -52,7 +52,7 @@ public class Obstacle : ExGameObject
 		// Speed is recomputed every playing frame, so the value set in the field declaration does
 		// not move the obstacle.
 		speed = GameManager.linearEasing(120f, 160f, 60f);
-		_transform.Translate(Utils.Angle2Vector((_rotation + 90f), (speed * Time.deltaTime)), Space.World);
+		_transform.Translate(Utils.Angle2Vector(_rotation + 90f, speed * Time.deltaTime), Space.World);
 		if (!(_position.magnitude >= 130f))
 		{
 			_active = false;
