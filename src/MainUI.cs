@@ -274,7 +274,7 @@ public class MainUI : MonoBehaviour
 	{
 		// Ignored on the result screen or while already paused, so the tutorial cannot stack on
 		// another overlay.
-		if(menuResult.activeSelf == true || GloVar.isPlaying == false) return;
+		if(menuResult.activeSelf || !GloVar.isPlaying) return;
 		// A null button means an automatic open, which plays no click sound.
 		if(btn) AudioManager.PlaySound("button");
 		Time.timeScale = 0;
@@ -301,7 +301,7 @@ public class MainUI : MonoBehaviour
 	public virtual void PauseGame(Button btn)
 	{
 		// The same guard as the tutorial keeps pause and tutorial overlays from both opening.
-		if(menuResult.activeSelf == true || GloVar.isPlaying == false) return;
+		if(menuResult.activeSelf || !GloVar.isPlaying) return;
 		
 		AdManager.PauseGame();
 		AdManager.Banner(false);

@@ -47,7 +47,7 @@ public class Mushroom : ExGameObject
 		}
 
 		_transform.Translate(Utils.Angle2Vector(_rotation + 90f, speed * Time.deltaTime), Space.World);
-		if (!(_position.magnitude >= 130f))
+		if (_position.magnitude < 130f)
 		{
 			_active = false;
 		}

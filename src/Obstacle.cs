@@ -53,7 +53,7 @@ public class Obstacle : ExGameObject
 		// not move the obstacle.
 		speed = GameManager.linearEasing(120f, 160f, 60f);
 		_transform.Translate(Utils.Angle2Vector(_rotation + 90f, speed * Time.deltaTime), Space.World);
-		if (!(_position.magnitude >= 130f))
+		if (_position.magnitude < 130f)
 		{
 			_active = false;
 		}

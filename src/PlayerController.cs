@@ -37,7 +37,7 @@ public class PlayerController : MonoBehaviour
 		spherecollider = transform.Find("Penguin").collider as SphereCollider;
 		// Screens wider than 3:2 turn faster. At 16:9 (about 1.777), the extra speed is (0.277 /
 		// 0.277) * 40 = 40, which gives 160 normal and 260 big.
-		if (!(Utils.AspectRatio <= 1.5f))
+		if (Utils.AspectRatio > 1.5f)
 		{
 			addOnSpeed = (Utils.AspectRatio - 1.5f) / 0.277f * 40f;
 		}
@@ -89,7 +89,7 @@ public class PlayerController : MonoBehaviour
 				Touch touch = touches[i];
 				if (touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended)
 				{
-					if (!(touch.position.x <= screenWidth / 2f))
+					if (touch.position.x > screenWidth / 2f)
 					{
 						MoveDirection = -1;
 					}

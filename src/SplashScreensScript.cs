@@ -113,12 +113,11 @@ public class SplashScreensScript : MonoBehaviour
 	{
 		// Moving to FadeWaiting happens in OnGUI. Paused waits for StartSplash, which WaitInterval
 		// calls after the pause between the two logos.
-		FadeStatus fadeStatus = status;
-		if (fadeStatus == FadeStatus.FadeIn)
+		if (status == FadeStatus.FadeIn)
 		{
 			alpha += fadeSpeed * Time.deltaTime;
 		}
-		else if (fadeStatus == FadeStatus.FadeWaiting)
+		else if (status == FadeStatus.FadeWaiting)
 		{
 			// Either a hold of waitTime after fade-in, or any key when waitForInput is set.
 			if (!waitForInput && Time.time >= timeFadingInFinished + waitTime || waitForInput && Input.anyKey)
@@ -126,9 +125,9 @@ public class SplashScreensScript : MonoBehaviour
 				status = FadeStatus.FadeOut;
 			}
 		}
-		else if (fadeStatus == FadeStatus.FadeOut)
+		else if (status == FadeStatus.FadeOut)
 		{
-			alpha += -fadeSpeed * Time.deltaTime;
+			alpha -= fadeSpeed * Time.deltaTime;
 		}
 	}
 
@@ -141,7 +140,7 @@ public class SplashScreensScript : MonoBehaviour
 			// is what ends each fade.
 			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, Mathf.Clamp01(alpha));
 			GUI.DrawTexture(splashLogoPos, currentLogo, ScaleMode.ScaleAndCrop);
-			if (!(alpha <= 1f))
+			if (alpha > 1f)
 			{
 				status = FadeStatus.FadeWaiting;
 				timeFadingInFinished = Time.time;
@@ -161,7 +160,7 @@ public class SplashScreensScript : MonoBehaviour
 
 			// Alpha below zero ends the fade-out. For splashLogo2, this either loads the level or
 			// removes the carried-over camera.
-			if (!(alpha >= 0.0))
+			if (alpha < 0f)
 			{
 				if (currentLogo == splashLogo2)
 				{
