@@ -82,9 +82,8 @@ public class Fish : ExGameObject
 	
 	public override void OnEnable()
 	{
-		// Random.Range with ints excludes the upper bound, giving 0..6, which matches the seven
-		// entries of typeScore.
-		type = Random.Range(0, 7);
+		// Random.Range with ints excludes the upper bound, giving one of the entries of typeScore.
+		type = Random.Range(0, typeScore.Length);
 		_animation.SetFrame("FishType", type);
 	}
 	

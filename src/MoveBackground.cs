@@ -11,7 +11,7 @@ public class MoveBackground : MonoBehaviour
 	public virtual void Awake()
 	{
 		myTransform = transform;
-		bgLayer = new Transform[4];
+		bgLayer = new Transform[bgLayerName.Length];
 		
 		for(var i = 0; i < bgLayer.Length; i++)
 		{
