@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
 
 	private exSpriteAnimation myAnimation;
 
-	private SphereCollider spherecollider;
+	private SphereCollider sphereCollider;
 
 	private float movementSpeed = 90f;
 
@@ -34,7 +34,7 @@ public class PlayerController : MonoBehaviour
 		myGameObject = gameObject;
 		mySprite = transform.Find("Penguin").GetComponent<exSprite>();
 		myAnimation = transform.Find("Penguin").GetComponent<exSpriteAnimation>();
-		spherecollider = transform.Find("Penguin").collider as SphereCollider;
+		sphereCollider = transform.Find("Penguin").collider as SphereCollider;
 		// Screens wider than 3:2 turn faster. At 16:9 (about 1.777), the extra speed is (0.277 /
 		// 0.277) * 40 = 40, which gives 160 normal and 260 big.
 		if (Utils.AspectRatio > 1.5f)
@@ -111,7 +111,7 @@ public class PlayerController : MonoBehaviour
 		myTransform.localRotation = localRotation;
 		isTurnBig = false;
 		turnBigTime = 0;
-		spherecollider.radius = 25f;
+		sphereCollider.radius = 25f;
 		// Clears delayed calls from the last round so they cannot change the animation or radius
 		// after the reset.
 		CancelInvoke("PlayDefault");
@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour
 		CancelInvoke("ResetSmall");
 		isTurnBig = true;
 		turnBigTime = 7f;
-		spherecollider.radius = 40f;
+		sphereCollider.radius = 40f;
 		iTween.Stop(myGameObject);
 		ExTween.ScaleBounce(mySprite, mySprite.scale.x, 1f);
 	}
@@ -164,6 +164,6 @@ public class PlayerController : MonoBehaviour
 	public virtual void ResetSmall()
 	{
 		isTurnBig = false;
-		spherecollider.radius = 25f;
+		sphereCollider.radius = 25f;
 	}
 }

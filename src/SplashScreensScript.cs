@@ -189,9 +189,9 @@ public class SplashScreensScript : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator WaitInterval(float a)
+	public virtual IEnumerator WaitInterval(float seconds)
 	{
-		yield return new WaitForSeconds(a);
+		yield return new WaitForSeconds(seconds);
 		StartSplash();
 	}
 
