@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>The rules that the jobs rest on, grouped by part.</summary>
+/// <summary>The rules that play rests on, grouped by part.</summary>
 public class Rules
 {
 	[Fact]

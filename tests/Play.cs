@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>One short test for each job of the plan, from the start's scenes.</summary>
-public class Jobs
+/// <summary>One short test for each thing a player does, from the start's scenes.</summary>
+public class Play
 {
 	private static int Cameras() { return Engine.All().Count(go => go.GetComponent<Camera>()); }
 
